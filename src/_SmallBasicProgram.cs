@@ -121,8 +121,8 @@ internal sealed class _SmallBasicProgram
 	{
 		startbutton = Microsoft.SmallBasic.Library.Controls.AddButton((Microsoft.SmallBasic.Library.Primitive)("Start"), (Microsoft.SmallBasic.Library.Primitive)(40d), (Microsoft.SmallBasic.Library.Primitive)(30d));
 		startbuttoninfinitemode = Microsoft.SmallBasic.Library.Controls.AddButton((Microsoft.SmallBasic.Library.Primitive)("Start Infinte"), (Microsoft.SmallBasic.Library.Primitive)(40d), (Microsoft.SmallBasic.Library.Primitive)(150d));
-		// From here on, any button click runs startterminal, including later clicks on "Enter
-		// guess".
+		// From here on a button click runs startterminal, until startterminal hands the clicks on
+		// to entercommand.
 		Microsoft.SmallBasic.Library.Controls.ButtonClicked += startterminal;
 		menutext1 = (Microsoft.SmallBasic.Library.Primitive)("Solve the problems and earn points your goal is to get 10 points.");
 		menutext2 = (Microsoft.SmallBasic.Library.Primitive)("If you solve wrong you lose 1 point if points reach -1 you lose.");
@@ -141,8 +141,8 @@ internal sealed class _SmallBasicProgram
 	internal static void startterminal()
 	{
 		lastbtnclicked = Microsoft.SmallBasic.Library.Controls.LastClickedButton;
-		// Every click reaches this handler, including "Enter guess" through the chain of handlers,
-		// so any click on the infinite-mode button switches infinite mode on for good; nothing
+		// The start buttons' clicks reach this handler, and entercommand calls it after each guess,
+		// so a click on the infinite-mode button switches infinite mode on for good; nothing
 		// ever sets it back to "False".
 		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((lastbtnclicked == startbuttoninfinitemode)))
 		{
@@ -175,11 +175,11 @@ internal sealed class _SmallBasicProgram
 				hardequationgenerator();
 			}
 		}
-		// Each call adds entercommand to ButtonClicked again, and entercommand calls back into
-		// this method, so the handler count grows by one for every click that reaches here.
+		// ButtonClicked holds one handler, so from here on a click runs entercommand alone; setting
+		// it again on each call, as entercommand calls back into this method, changes nothing.
 		Microsoft.SmallBasic.Library.Controls.ButtonClicked += entercommand;
-		// Only the regular start button is removed, so the infinite-mode button stays on screen
-		// and keeps triggering startterminal.
+		// The Clear above has already removed both start buttons along with the drawn text, so
+		// this finds nothing left to remove.
 		Microsoft.SmallBasic.Library.Controls.Remove(startbutton);
 		inputfield = Microsoft.SmallBasic.Library.Controls.AddTextBox((Microsoft.SmallBasic.Library.Primitive)(260d), (Microsoft.SmallBasic.Library.Primitive)(450d));
 		enter = Microsoft.SmallBasic.Library.Controls.AddButton((Microsoft.SmallBasic.Library.Primitive)("Enter guess"), (Microsoft.SmallBasic.Library.Primitive)(270d), (Microsoft.SmallBasic.Library.Primitive)(480d));
@@ -187,8 +187,8 @@ internal sealed class _SmallBasicProgram
 		Microsoft.SmallBasic.Library.GraphicsWindow.DrawText((Microsoft.SmallBasic.Library.Primitive)(300d), (Microsoft.SmallBasic.Library.Primitive)(10d), (Microsoft.SmallBasic.Library.Primitive)("Points: "));
 		Microsoft.SmallBasic.Library.GraphicsWindow.DrawText((Microsoft.SmallBasic.Library.Primitive)(377d), (Microsoft.SmallBasic.Library.Primitive)(10d), points);
 		// The loss screen is drawn after the question, text box and button are created, so Clear
-		// wipes the drawn text but the text box and button added through Controls still appear
-		// over the red background.
+		// wipes the drawn text and the text box and button alike, and the red screen keeps only
+		// its message and the last guess that entercommand draws after it.
 		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((points == -(Microsoft.SmallBasic.Library.Primitive)(1d))))
 		{
 			Microsoft.SmallBasic.Library.GraphicsWindow.Clear();
