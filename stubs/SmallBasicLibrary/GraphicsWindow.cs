@@ -18,25 +18,21 @@ namespace Microsoft.SmallBasic.Library
 
         public static Primitive Width
         {
-            get => window.ClientSize.Width;
             set => window.ClientSize = new Size((int)value.Value, window.ClientSize.Height);
         }
 
         public static Primitive Height
         {
-            get => window.ClientSize.Height;
             set => window.ClientSize = new Size(window.ClientSize.Width, (int)value.Value);
         }
 
         public static Primitive Title
         {
-            get => window.Text;
             set => window.Text = value.ToString();
         }
 
         public static Primitive BackgroundColor
         {
-            get => window.BackColor.Name;
             set => window.BackColor = Color.FromName(value.ToString());
         }
 
