@@ -47,12 +47,12 @@ public class MathGeniusTests : IDisposable
     {
         Match question = Regex.Match(Drawn(300, 250).Text, operands == 2 ? @"^(\d+)([-+])(\d+)$" : @"^(\d+)([-+])(\d+)([-+])(\d+)$");
         Assert.True(question.Success, Drawn(300, 250).Text);
-        int result = int.Parse(question.Groups[1].Value);
-        for (int i = 2; i < question.Groups.Count; i += 2)
+        int result = 0;
+        for (int i = 0; i < question.Groups.Count - 1; i += 2)
         {
             int operand = int.Parse(question.Groups[i + 1].Value);
             Assert.InRange(operand, 1, max);
-            result += question.Groups[i].Value == "+" ? operand : -operand;
+            result += i == 0 || question.Groups[i].Value == "+" ? operand : -operand;
         }
         return result;
     }
