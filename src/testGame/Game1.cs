@@ -135,6 +135,7 @@ namespace testGame
                     blockPosition.X += 2;
                     blockJumpSpeed = 20;
                     jumpState = false;
+                    downSpeed = 0;
                 }
             }
             else
@@ -144,7 +145,7 @@ namespace testGame
                     if (blockPosition.Y < Window.ClientBounds.Height - blockTexture.Height)
                     {
                         // downSpeed goes -1, -2, -3, …, so subtracting it moves the block down
-                        // faster each frame. It is reset to 0 only on the ground.
+                        // faster each frame. It is reset to 0 on the ground and on a board.
                         downSpeed--;
                         blockPosition.Y -= downSpeed;
                     }

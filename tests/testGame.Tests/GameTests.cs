@@ -105,5 +105,14 @@ public class GameTests : IDisposable
         Assert.Equal(new float[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19 }, drops);
         Frame();
         Assert.Equal(448, Block.Y);
+
+        // A fall that ends on a lower board ends there: leaving that board starts a new, slow fall.
+        LandOnABoard();
+        Boards[0] = new Vector2(Block.X - 84, 400);
+        for (int i = 0; i < 20; i++) Frame();
+        Boards.Clear();
+        Frame();
+        Frame();
+        Assert.Equal(400 - 32 + 1 + 1, Block.Y);
     }
 }
