@@ -19,9 +19,9 @@ namespace TestGame
             // screen until the player continues.
             Console.ReadKey();
             Console.WriteLine("2.\nHow old are you?");
-            // Non-numeric input makes Convert.ToInt32 throw a FormatException, and end-of-input
-            // (null) gives 0, which falls into the under-13 branch.
-            int awnser = Convert.ToInt32(Console.ReadLine());
+            // A reply that is not a whole number, and end-of-input (null), give 0, which falls into
+            // the under-13 branch.
+            int.TryParse(Console.ReadLine(), out int awnser);
             // Only the message depends on age; every branch falls through to question 3, so
             // players under 13 keep playing anyway.
             if (awnser < 13)

@@ -42,6 +42,7 @@ public class TerminalGameTests
 
     [Theory]
     [InlineData("10", "Thats too bad! your not old enough to play:(")]
+    [InlineData("ten", "Thats too bad! your not old enough to play:(")]
     [InlineData("13", "Barely made it!")]
     [InlineData("14", "Your allowed to keep playing")]
     public void EveryAgeGetsItsReplyAndGoesOnToQuestionThree(string age, string reply)
