@@ -70,7 +70,7 @@ namespace testGame
             // middle of the game's window
             blockTexture = Content.Load<Texture2D>("block");
             boardTexture = Content.Load<Texture2D>("broad");
-            blockPosition = new Vector2((float)((Window.ClientBounds.Width - blockTexture.Width) / 2), Window.ClientBounds.Height - blockTexture.Height);
+            blockPosition = new Vector2((Window.ClientBounds.Width - blockTexture.Width) / 2, Window.ClientBounds.Height - blockTexture.Height);
             spriteBatch = new SpriteBatch(GraphicsDevice);
         }
 
@@ -85,9 +85,7 @@ namespace testGame
             // colisions etc.)
 
             // Allows gamepad support
-            GamePadState gpState = GamePad.GetState(PlayerIndex.One);
-            GamePadButtons gpButtons = gpState.Buttons;
-            if (gpButtons.Back == ButtonState.Pressed) this.Exit();
+            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) this.Exit();
 
             // Allows keyboard support
             KeyboardState kbState = Keyboard.GetState();
@@ -131,8 +129,8 @@ namespace testGame
                 else if(blockJumpSpeed < 0 || blockJumpSpeed == 20)
                 {
                     blockPosition.Y = boardIntersects.Y - blockTexture.Height + 1;
-                    // Matches boardSpeed so the block rides along with the board.
-                    blockPosition.X += 2;
+                    // Rides along with the board.
+                    blockPosition.X += boardSpeed;
                     blockJumpSpeed = 20;
                     jumpState = false;
                     downSpeed = 0;
